@@ -257,7 +257,6 @@ public class movcuerpo : MonoBehaviour
         pokemonanterior = pokelegido;
         longpok = cachepok.pokmayor;
         pokelegido = (int)UnityEngine.Random.Range(0f, (longpok + 0.99f));
-        poke = pokelegido;
         if (pokelegido == pokemonanterior)
         {
             if (pokelegido + 1 == longpok)
@@ -273,6 +272,7 @@ public class movcuerpo : MonoBehaviour
         {
             pokelegido = pokemonfijo;
         }
+        poke = pokelegido;
 
 
         pokemonactivo[pokelegido].SetActive(true);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class abrircamera : MonoBehaviour
+{
+    public static WebCamTexture mCamera;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class achicarcirculo : MonoBehaviour
+{
+    public static bool achicardiana;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class cambiacaracter : MonoBehaviour
+{
+    public static GameObject[] pokemonactivo;
+}
