@@ -372,7 +372,11 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") => claves.TryGetValue(key, out string v) ? v : defaultValue;
         public static void SetInt(string key, int value) => claves[key] = value.ToString(CultureInfo.InvariantCulture);
         public static void SetString(string key, string value) => claves[key] = value;
-        public static void Save() => File.WriteAllLines(ruta, claves.Select(c => c.Key + "=" + c.Value));
+        public static void Save()
+        {
+            Dictionary<string, string> guardar = claves;
+            File.WriteAllLines(ruta, guardar.Select(c => c.Key + "=" + c.Value));
+        }
     }
 
     // The engine's own part, driven by the program that stands in for Unity
@@ -441,9 +445,11 @@ namespace UnityEngine
                 if (rb == null || !cuerpo.activeInHierarchy) continue;
                 if (rb.constraints == RigidbodyConstraints.FreezeAll)
                     rb.velocidad = Vector3.zero;
-                else if (rb.useGravity)
-                    rb.velocidad.y -= 9.81f * Time.deltaTime;
-                cuerpo.transform.position += rb.velocidad * Time.deltaTime;
+                else
+                {
+                    if (rb.useGravity) rb.velocidad.y -= 9.81f * Time.deltaTime;
+                    cuerpo.transform.position += rb.velocidad * Time.deltaTime;
+                }
                 if (propio == null) continue;
                 List<GameObject> ahora = objetos.Where(o => o != cuerpo && o.activeInHierarchy && o.GetComponent<Collider>() != null && Tocan(propio, o.GetComponent<Collider>())).ToList();
                 foreach (GameObject otro in ahora.Except(rb.tocando))
