@@ -47,7 +47,7 @@ public class Escena
 
         // La bola, con su salto y sus estrellas
         GameObject objetobola = new GameObject("bola");
-        Rigidbody rigidbody = objetobola.AddComponent<Rigidbody>();
+        objetobola.AddComponent<Rigidbody>();
         objetobola.AddComponent<SphereCollider>().radius = 0.1f;
         for (int i = 0; i < 5; i++) objetobola.AddComponent<AudioSource>();
         bola = objetobola.AddComponent<touchball>();

@@ -160,7 +160,7 @@ public class JuegoTests
     {
         string prefs = Path.GetTempFileName();
         Jugar(prefs, "wait 3\nflick 0 300\nwait 2.5\nflick 0 300\nwait 0.5\n");
-        Dictionary<string, string> guardado = File.ReadAllLines(prefs).ToDictionary(l => l.Split('=')[0], l => l.Split('=')[1]);
+        Dictionary<string, string> guardado = Guardado(prefs);
         Escena e = Nueva();
         for (int i = 0; i < cachepok.dragmax; i++)
             Assert.Equal((e.cuerpo.pokemonactivo[i].name, cachepok.potenciatotal[i].ToString()), (guardado["dragonname_" + i], guardado["potenciatotal_" + i]));
@@ -168,8 +168,11 @@ public class JuegoTests
         Assert.Equal("1", guardado["levelpok"]);
         string[] otravez = Jugar(prefs, "press cerrarmenu\n");
         Assert.StartsWith("informa=3 | cuentaatras=23 | record=" + guardado["highscore"] + " | nivel=1 | quedan=10", otravez.First(l => l.StartsWith("informa")));
-        Assert.Equal(guardado.Where(c => c.Key.Contains('_')), File.ReadAllLines(prefs).Select(l => new KeyValuePair<string, string>(l.Split('=')[0], l.Split('=')[1])).Where(c => c.Key.Contains('_')));
+        Assert.Equal(guardado.Where(c => c.Key.Contains('_')), Guardado(prefs).Where(c => c.Key.Contains('_')));
     }
+
+    static Dictionary<string, string> Guardado(string prefs) =>
+        File.ReadAllLines(prefs).ToDictionary(l => l.Split('=')[0], l => l.Split('=')[1]);
 
     [Fact]
     public void Modo_gyro_dragon_alrededor_y_radar()
