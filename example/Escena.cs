@@ -14,7 +14,8 @@ public class Escena
     public movcuerpo cuerpo;
     public parpadeo radar;
 
-    public Escena()
+    // controlador: si cada modelo de dragon trae su DragonController
+    public Escena(bool controlador = true)
     {
         Motor.Reiniciar();
         camara = new GameObject("Main Camera");
@@ -72,7 +73,7 @@ public class Escena
             dragon.tag = "dragones";
             dragon.AddComponent<BoxCollider>().center = new Vector3(0, 0.5f, 0);
             dragon.AddComponent<Animator>();
-            dragon.AddComponent<DragonController>();
+            if (controlador) dragon.AddComponent<DragonController>();
             dragon.SetActive(false);
             cuerpo.pokemonactivo[i] = dragon;
         }

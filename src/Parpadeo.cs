@@ -46,8 +46,6 @@ public class parpadeo : MonoBehaviour
 
         if (agrandar)
         {
-            agrandar = false;
-            achicar = true;
             xscalainicioagrandar += speed * Time.deltaTime;
 
             if (xscalainicioagrandar > luzmax)

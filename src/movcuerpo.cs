@@ -114,8 +114,8 @@ public class movcuerpo : MonoBehaviour
             if ((mydrago) != null)
             {
                 mydrago.ActionID = (int)actionEmotions;
+                mydrago.Action = true;
             }
-            mydrago.Action = true;
             pokemonactivo[pokelegido].transform.localScale = new Vector3(xscalainicialachicar, xscalainicialachicar, xscalainicialachicar);
             pokemonactivo[pokelegido].transform.position = Vector3.zero;
             transform.position = Vector3.zero;
@@ -259,7 +259,7 @@ public class movcuerpo : MonoBehaviour
         pokelegido = (int)UnityEngine.Random.Range(0f, (longpok + 0.99f));
         if (pokelegido == pokemonanterior)
         {
-            if (pokelegido + 1 == longpok)
+            if (pokelegido == longpok)
             {
                 pokelegido = pokelegido - 1;
             }
@@ -304,8 +304,8 @@ public class movcuerpo : MonoBehaviour
         if ((mydrago) != null)
         {
             mydrago.ActionID = (int)actionEmotions;
+            mydrago.Action = true;
         }
-        mydrago.Action = true;
         nombrepok.SetActive(true);
         textonombrepok = nombrepok.GetComponent<TextMesh>();
         fondonombre.SetActive(true);

@@ -137,6 +137,9 @@ public class JuegoTests
         Assert.Equal(8, PlayerPrefs.GetInt("potencia_0"));
         e.Esperar(2);
         Assert.Equal("18", e.bola.cuentaatras.text);
+        e = Nueva(controlador: false);
+        e.Pulsar("abrirmenu");
+        Assert.True(e.bola.menujuego.activeSelf);
     }
 
     [Fact]
@@ -207,7 +210,8 @@ public class JuegoTests
         }
         Assert.True(luz.Max() > 0.9f && luz.Min() < 0.3f);
         Assert.Contains(Enumerable.Range(1, luz.Count - 1), i => luz[i] < luz[i - 1] - 0.03f);
-        Assert.Contains(Enumerable.Range(1, luz.Count - 1), i => luz[i] > luz[i - 1] + 0.5f);
+        Assert.Contains(Enumerable.Range(1, luz.Count - 1), i => luz[i] > luz[i - 1] + 0.03f);
+        Assert.All(Enumerable.Range(1, luz.Count - 1), i => Assert.InRange(luz[i] - luz[i - 1], -0.1f, 0.1f));
         Transform record = e.bola.texth.transform;
         e.Lanzar(0, 300);
         List<float> escala = new List<float>();

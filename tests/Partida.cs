@@ -11,7 +11,7 @@ using Xunit;
 static class Partida
 {
     // Abre el juego como al arrancarlo con un archivo de PlayerPrefs nuevo, en el nivel dado, y corre el primer fotograma
-    public static Escena Nueva(bool gyro = false, int nivel = 0)
+    public static Escena Nueva(bool gyro = false, int nivel = 0, bool controlador = true)
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.GetTempFileName());
         cachepok.levelpok = nivel;
@@ -20,7 +20,7 @@ static class Partida
         cachepok.modogyro = gyro;
         touchball.menuabierto = false;
         ganarpremios.gameover = ganarpremios.ganarbola = ganarpremios.subenivel = false;
-        Escena escena = new Escena();
+        Escena escena = new Escena(controlador);
         escena.Esperar(Escena.paso);
         return escena;
     }

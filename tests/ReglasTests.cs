@@ -27,16 +27,17 @@ public class ReglasTests
     [Fact]
     public void Caza_cuenta_para_el_dragon_que_se_ve_aunque_el_sorteo_se_repita()
     {
-        Escena e = Nueva();
+        Escena e = Nueva(nivel: 40);
         e.Esperar(3);
         cachepok.contadormaxlevel = 100;
-        cachepok.pokmayor = 0; // el sorteo siempre da 0, y se repite uno de cada dos
-        for (int i = 0; i < 3; i++)
+        cachepok.pokmayor = 1; // el sorteo da 0 o 1, y se repite uno de cada dos
+        for (int i = 0; i < 8; i++)
         {
             int k = Indice(e), antes = cachepok.numberget[k];
             Tocar(e, 0.7f);
             e.Esperar(2.5f);
             Assert.Equal(antes + 1, cachepok.numberget[k]);
+            Assert.InRange(Indice(e), 0, 1);
         }
     }
 
