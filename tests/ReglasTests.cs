@@ -27,7 +27,7 @@ public class ReglasTests
     [Fact]
     public void Caza_cuenta_para_el_dragon_que_se_ve_aunque_el_sorteo_se_repita()
     {
-        Escena e = Nueva(nivel: 40);
+        Escena e = Nueva(nivel: 40); // 150 s de ronda, tiempo para ocho cazas
         e.Esperar(3);
         cachepok.contadormaxlevel = 100;
         cachepok.pokmayor = 1; // el sorteo da 0 o 1, y se repite uno de cada dos
