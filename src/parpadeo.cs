@@ -9,8 +9,8 @@ public class parpadeo : MonoBehaviour
     private RawImage imagen;
     private bool agrandar;
     private bool achicar;
-    private float xscalainicioachicar;
-    private float xscalainicioagrandar;
+    private float luzachicar;
+    private float luzagrandar;
 
     public float luzmax;
     public float speed;
@@ -22,8 +22,8 @@ public class parpadeo : MonoBehaviour
     {
         agrandar = true;
         achicar = false;
-        xscalainicioagrandar = luzmin;
-        xscalainicioachicar = luzmax;
+        luzagrandar = luzmin;
+        luzachicar = luzmax;
     }
 
     // Update is called once per frame
@@ -31,32 +31,32 @@ public class parpadeo : MonoBehaviour
     {
         if (achicar)
         {
-            xscalainicioachicar -= speed * Time.deltaTime;
-            if (xscalainicioachicar < luzmin)
+            luzachicar -= speed * Time.deltaTime;
+            if (luzachicar < luzmin)
             {
                 achicar = false;
                 agrandar = true;
-                xscalainicioachicar = luzmax;
+                luzachicar = luzmax;
             }
             else
             {
-                GetComponent<Image>().color = new Color(1, 1, 1, xscalainicioachicar);
+                GetComponent<Image>().color = new Color(1, 1, 1, luzachicar);
             }
         }
 
         if (agrandar)
         {
-            xscalainicioagrandar += speed * Time.deltaTime;
+            luzagrandar += speed * Time.deltaTime;
 
-            if (xscalainicioagrandar > luzmax)
+            if (luzagrandar > luzmax)
             {
                 agrandar = false;
                 achicar = true;
-                xscalainicioagrandar = luzmin;
+                luzagrandar = luzmin;
             }
             else
             {
-                GetComponent<Image>().color = new Color(1, 1, 1, xscalainicioagrandar);
+                GetComponent<Image>().color = new Color(1, 1, 1, luzagrandar);
             }
         }
     }
