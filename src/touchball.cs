@@ -205,9 +205,7 @@ public class touchball : MonoBehaviour
 		}
 
 		if (cachepok.modogyro) {
-			Quaternion localRotation = this.camaraang.transform.rotation;
-			Vector3 vector = localRotation.eulerAngles;
-			angulocamerahorizontal = vector.y * 0.0174532924f;
+			angulocamerahorizontal = this.camaraang.transform.rotation.eulerAngles.y * Mathf.Deg2Rad;
 		}
 		else
 		{
@@ -258,12 +256,11 @@ public class touchball : MonoBehaviour
 							this.saltabola.Stop("jumpmoster");
 							this.bola.constraints = RigidbodyConstraints.None;
 							this.touchDeltaPosition = touchball.FixTouchDelta(Input.GetTouch(this.indicedeltamax));
-							double num = System.Math.Sqrt(this.touchDeltaPosition.x * this.touchDeltaPosition.x + this.touchDeltaPosition.y * this.touchDeltaPosition.y);
-							float num2 = touchball.Angle(new Vector2(this.touchDeltaPosition.x, this.touchDeltaPosition.y)) + angulocamerahorizontal;
-							float num3 = (float)num * Mathf.Cos(1.570796f - num2);
-							float num4 = (float)num;
-							float num5 = (float)num * Mathf.Sin(1.570796f - num2);
-							Vector3 force = new Vector3(num3 * this.speed, this.speedvertical * num4, this.speed * num5);
+							double modulo = System.Math.Sqrt(this.touchDeltaPosition.x * this.touchDeltaPosition.x + this.touchDeltaPosition.y * this.touchDeltaPosition.y);
+							float angulo = touchball.Angle(new Vector2(this.touchDeltaPosition.x, this.touchDeltaPosition.y)) + angulocamerahorizontal;
+							float fuerzax = (float)modulo * Mathf.Cos(1.570796f - angulo);
+							float fuerzaz = (float)modulo * Mathf.Sin(1.570796f - angulo);
+							Vector3 force = new Vector3(fuerzax * this.speed, this.speedvertical * (float)modulo, this.speed * fuerzaz);
 							this.contador++;
 							this.fuerzaleida = true;
 							this.cuentafuerza++;
@@ -315,14 +312,13 @@ public class touchball : MonoBehaviour
 					gameover = true;
 					this.informa.enabled = true;
 					cambiarnivel = true;
-					var Score = "GameOver";
 					var parameters = new Dictionary<string, object> {
 						{ "DragonesCazados", scoremax },
 						{ "LevelGameOver", cachepok.levelpok },
 						{ "DragonesTotales", highscore },
 					};
 					// Trigger a "GameOver" event with the supplied game parameters.
-					Analytics.CustomEvent(Score, parameters);
+					Analytics.CustomEvent("GameOver", parameters);
 					ganarpremios.gameover = true;
 					this.LastTime = Time.time;
 				}
