@@ -7,7 +7,6 @@ using UnityEngine.Analytics;
 
 public class touchball : MonoBehaviour
 {
-	// Fields
 	public float speed;
 	public float speedvertical;
 	public Text texth;
@@ -92,7 +91,6 @@ public class touchball : MonoBehaviour
 	public static bool contactomov = false;
 
 
-	// Methods
 	private void Start ()
 	{
 		actualizartodo = true;
@@ -452,14 +450,12 @@ public class touchball : MonoBehaviour
 	private IEnumerator volveraniveles ()
 	{
 		yield return new WaitForSeconds(1f);
-		while (abrircamera.mCamera != null && abrircamera.mCamera.isPlaying)
+		if (abrircamera.mCamera != null && abrircamera.mCamera.isPlaying)
 		{
 			Debug.Log("is still playing");
 			abrircamera.mCamera.Stop();
 			abrircamera.mCamera = null;
-			break;
 		}
-		yield break;
 	}
 
 	public void hayqueesperar ()
@@ -470,7 +466,6 @@ public class touchball : MonoBehaviour
 	private IEnumerator esperar ()
 	{
 		yield return new WaitForSeconds(3f);
-		yield break;
 	}
 	
 	public static void cambiardenivel ()
@@ -794,7 +789,7 @@ public class touchball : MonoBehaviour
 
 	public void cargarpuntos()
 	{
-		((PlayGamesPlatform)PlayGamesPlatform.Instance).ShowLeaderboardUI ("PLAY_GAMES_ID_01");
+		PlayGamesPlatform.Instance.ShowLeaderboardUI ("PLAY_GAMES_ID_01");
 	}
 
 	public void cargaramigos()
