@@ -322,7 +322,7 @@ public class movcuerpo : MonoBehaviour
         transform.Rotate(0, pokposicionx, 0, Space.World);
         pokemonactivo[pokelegido].transform.Rotate(0, 180, 0, Space.Self);
 
-        textonombrepok.text = pokemonactivo[pokelegido].name.ToString();
+        textonombrepok.text = pokemonactivo[pokelegido].name;
         int l = textonombrepok.text.Length;
         sombranombrepok.transform.position = pokemonactivo[pokelegido].transform.position + (new Vector3(0, 0.5f, 0));
         textonombrepok.transform.position = pokemonactivo[pokelegido].transform.position + (new Vector3(0, 0.5f, 0));
@@ -351,7 +351,7 @@ public class movcuerpo : MonoBehaviour
 
             pokemonactivo[pokelegido].transform.Rotate(0, 180, 0, Space.Self);
 
-            textonombrepok.text = pokemonactivo[pokelegido].name.ToString();
+            textonombrepok.text = pokemonactivo[pokelegido].name;
             int l = textonombrepok.text.Length;
             sombranombrepok.transform.position = pokemonactivo[pokelegido].transform.position + (new Vector3(0, 0.5f, 0));
             textonombrepok.transform.position = pokemonactivo[pokelegido].transform.position + (new Vector3(0, 0.5f, 0));
@@ -415,7 +415,7 @@ public class movcuerpo : MonoBehaviour
             for (int i = 0; i < cachepok.dragmax; i++)
             {
                 cachepok.dragonId[i] = i;
-                cachepok.dragonname[i] = pokemonactivo[i].name.ToString();
+                cachepok.dragonname[i] = pokemonactivo[i].name;
                 cachepok.potencia[i] = 0;
                 if (cachepok.dragonname[i].Contains("Baby"))
                 {
@@ -467,8 +467,6 @@ public class movcuerpo : MonoBehaviour
             String hab = "habitat_" + i;
             String pot = "potencia_" + i;
             String pottot = "potenciatotal_" + i;
-            String cons = "consegido_" + i;
-            String egg = "huevoabierto_" + i;  
 
             PlayerPrefs.SetInt(id, cachepok.dragonId[i]);
             PlayerPrefs.SetString(name, cachepok.dragonname[i]);
@@ -498,8 +496,6 @@ public class movcuerpo : MonoBehaviour
             String hab = "habitat_" + i;
             String pot = "potencia_" + i;
             String pottot = "potenciatotal_" + i;
-            String cons = "consegido_" + i;
-            String egg = "huevoabierto_" + i;
             cachepok.dragonId[i] = PlayerPrefs.GetInt(id);
             cachepok.dragonname[i] = PlayerPrefs.GetString(name);
             cachepok.numberget[i] = PlayerPrefs.GetInt(numget);
