@@ -111,7 +111,7 @@ public class movcuerpo : MonoBehaviour
             animator = pokemonactivo[pokelegido].GetComponent<Animator>();
             mydrago = pokemonactivo[pokelegido].GetComponent<DragonController>();
             actionEmotions = DragonController.ActionsEmotions.Angry;
-            if ((mydrago) != null)
+            if (mydrago != null)
             {
                 mydrago.ActionID = (int)actionEmotions;
                 mydrago.Action = true;
@@ -301,7 +301,7 @@ public class movcuerpo : MonoBehaviour
             }
         }
 
-        if ((mydrago) != null)
+        if (mydrago != null)
         {
             mydrago.ActionID = (int)actionEmotions;
             mydrago.Action = true;

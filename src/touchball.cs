@@ -329,7 +329,7 @@ public class touchball : MonoBehaviour
 				{
 					this.informa.enabled = false;
 				}
-				if ((base.transform.position.y <= -7f || base.transform.position.z <= -6f || base.transform.position.z >= 6f || base.transform.position.x >= 6f || base.transform.position.x <= -6f || this.contacto || !this.fuerzaleida))
+				if (base.transform.position.y <= -7f || base.transform.position.z <= -6f || base.transform.position.z >= 6f || base.transform.position.x >= 6f || base.transform.position.x <= -6f || this.contacto || !this.fuerzaleida)
 				{
 					this.nuevabolaterreno = false;
 					this.nuevabolapulsacion = false;
